@@ -17,6 +17,7 @@ namespace DropCompress
         {
             profilesControl1.RemoveDocumentInformationVisible = true;
             profilesControl1.ToolstripVisible = false;
+            profilesControl1.CurrentProfile = Profile;
         }
 
         private void button_OK_Click(object sender, EventArgs e)

@@ -103,6 +103,7 @@ namespace DropCompress
             toolTipDropZone.InitialDelay = 500;
             toolTipDropZone.ReshowDelay = 2000;
             toolTipDropZone.ShowAlways = true;
+            ToolTipsTimer.Tick += ToolTipsTimer_Tick;
             ControlBox = false;
             //
             // check the SysInfo

@@ -300,6 +300,8 @@ namespace DropCompress
                         iconAnimationThread.Start();
                         AnimationIsStarted = true;
                     }
+                    // Every step taken is an attempt; a stage that completes resets the count.
+                    job.CountAttempts++;
                     job.ProcessOneStep();
                     // A stopped job gets an extra ERROR record, a finished job does not. Both
                     // leave the queue.
