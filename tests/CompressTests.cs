@@ -146,6 +146,7 @@ namespace DropCompress.Tests
             Set("DefaultProfile", "t-infoFalse");
             DropAndWait(app, MakePdf(Path.Combine(Temp, "off", "kept.pdf")));
 
+            Assert.True(File.Exists(Path.Combine(Out, "stripped.pdf")), Log());
             Assert.Equal("", Title(Path.Combine(Out, "stripped.pdf")));
             Assert.Equal("Test title", Title(Path.Combine(Out, "kept.pdf")));
         }

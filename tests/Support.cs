@@ -87,8 +87,11 @@ namespace DropCompress.Tests
         /// <summary>Drops the files and waits until the drop's jobs have left the queue.</summary>
         protected static void DropAndWait(DropZone app, params string[] files)
         {
+            FieldInfo nextId = typeof(ProcessId).GetField("_id", BindingFlags.NonPublic | BindingFlags.Static);
+            int before = (int)nextId.GetValue(null);
             Drop(app, files);
-            Pump(() => false, 1);
+            // The drop turns into jobs on a timer: wait until one is handed out, or a while.
+            Pump(() => (int)nextId.GetValue(null) != before, 5);
             Xunit.Assert.True(Pump(() => Jobs(app).jobs.Count == 0), "the jobs did not end: "
                              + string.Join("; ", Jobs(app).jobs.Values.Select(job => job.Status + " " + job.Error)));
         }
