@@ -12,8 +12,6 @@ namespace DropCompress.Properties
     {
         private static global::System.Resources.ResourceManager resourceMan;
 
-        private static global::System.Globalization.CultureInfo resourceCulture;
-
         internal Resources()
         {
         }
@@ -31,24 +29,11 @@ namespace DropCompress.Properties
             }
         }
 
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture
-        {
-            get
-            {
-                return resourceCulture;
-            }
-            set
-            {
-                resourceCulture = value;
-            }
-        }
-
         internal static string AppName
         {
             get
             {
-                return ResourceManager.GetString("AppName", resourceCulture);
+                return ResourceManager.GetString("AppName");
             }
         }
 
@@ -56,7 +41,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("RegistryKey", resourceCulture);
+                return ResourceManager.GetString("RegistryKey");
             }
         }
 
@@ -64,7 +49,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("BaseComponent", resourceCulture);
+                return ResourceManager.GetString("BaseComponent");
             }
         }
 
@@ -72,7 +57,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("FileIsBlocked", resourceCulture);
+                return ResourceManager.GetString("FileIsBlocked");
             }
         }
 
@@ -80,7 +65,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("eventCopied", resourceCulture);
+                return ResourceManager.GetString("eventCopied");
             }
         }
 
@@ -88,7 +73,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("eventCompressed", resourceCulture);
+                return ResourceManager.GetString("eventCompressed");
             }
         }
 
@@ -96,7 +81,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("eventMailed", resourceCulture);
+                return ResourceManager.GetString("eventMailed");
             }
         }
 
@@ -104,7 +89,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("eventDeleted", resourceCulture);
+                return ResourceManager.GetString("eventDeleted");
             }
         }
 
@@ -112,7 +97,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("ProfileNotExist", resourceCulture);
+                return ResourceManager.GetString("ProfileNotExist");
             }
         }
 
@@ -120,7 +105,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("LicenseIsInvalid", resourceCulture);
+                return ResourceManager.GetString("LicenseIsInvalid");
             }
         }
 
@@ -128,7 +113,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("ErrorCompressing", resourceCulture);
+                return ResourceManager.GetString("ErrorCompressing");
             }
         }
 
@@ -136,7 +121,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("MovedToErrorFolder", resourceCulture);
+                return ResourceManager.GetString("MovedToErrorFolder");
             }
         }
 
@@ -144,7 +129,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("CompressionResults", resourceCulture);
+                return ResourceManager.GetString("CompressionResults");
             }
         }
 
@@ -152,7 +137,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("strDocumentDoesNotNeedToBeCompressed", resourceCulture);
+                return ResourceManager.GetString("strDocumentDoesNotNeedToBeCompressed");
             }
         }
 
@@ -160,7 +145,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("DefaultProfile", resourceCulture);
+                return ResourceManager.GetString("DefaultProfile");
             }
         }
 
@@ -168,7 +153,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("Profile", resourceCulture);
+                return ResourceManager.GetString("Profile");
             }
         }
 
@@ -176,7 +161,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("mesProcessIsRunning", resourceCulture);
+                return ResourceManager.GetString("mesProcessIsRunning");
             }
         }
 
@@ -184,7 +169,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("mesLicenseIsInvalid", resourceCulture);
+                return ResourceManager.GetString("mesLicenseIsInvalid");
             }
         }
 
@@ -192,7 +177,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("mesNoErrors", resourceCulture);
+                return ResourceManager.GetString("mesNoErrors");
             }
         }
 
@@ -200,7 +185,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("mesFileNotSelected", resourceCulture);
+                return ResourceManager.GetString("mesFileNotSelected");
             }
         }
 
@@ -208,7 +193,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("mesCheckOutputFolder", resourceCulture);
+                return ResourceManager.GetString("mesCheckOutputFolder");
             }
         }
 
@@ -216,7 +201,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return ResourceManager.GetString("mesCheckMonitoredFolder", resourceCulture);
+                return ResourceManager.GetString("mesCheckMonitoredFolder");
             }
         }
 
@@ -224,7 +209,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("wrench", resourceCulture);
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("wrench");
             }
         }
 
@@ -232,7 +217,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("start", resourceCulture);
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("start");
             }
         }
 
@@ -240,7 +225,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("question", resourceCulture);
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("question");
             }
         }
 
@@ -248,7 +233,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("folder", resourceCulture);
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("folder");
             }
         }
 
@@ -256,7 +241,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("maximize", resourceCulture);
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("maximize");
             }
         }
 
@@ -264,7 +249,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("show", resourceCulture);
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("show");
             }
         }
 
@@ -272,7 +257,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("erase", resourceCulture);
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("erase");
             }
         }
 
@@ -280,7 +265,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("gearwheels", resourceCulture);
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("gearwheels");
             }
         }
 
@@ -288,7 +273,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("about", resourceCulture);
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("about");
             }
         }
 
@@ -296,7 +281,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("close", resourceCulture);
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("close");
             }
         }
 
@@ -304,7 +289,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("dropcompress", resourceCulture);
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("dropcompress");
             }
         }
 
@@ -312,7 +297,7 @@ namespace DropCompress.Properties
         {
             get
             {
-                return (global::System.Drawing.Icon)ResourceManager.GetObject("icoDropCompress", resourceCulture);
+                return (global::System.Drawing.Icon)ResourceManager.GetObject("icoDropCompress");
             }
         }
     }

@@ -94,7 +94,7 @@ namespace PDFCompress
                 }
                 else
                 {
-                    result.DataBefore = new PdfDataUsage { Size = before, ImagesBytes = before };
+                    result.DataBefore = new PdfDataUsage { ImagesBytes = before };
                     output = ImageToPdf(inFile, result);
                 }
             }
@@ -105,9 +105,8 @@ namespace PDFCompress
                 return -1;
             }
 
+            result.DataBefore.Size = before;
             result.DataAfter.Size = output.Length;
-            result.DataAfter.OtherDataBytes = Math.Max(0, output.Length - result.DataAfter.ContentBytes - result.DataAfter.ImagesBytes
-                                                          - result.DataAfter.FontsBytes - result.DataAfter.MetadataBytes);
             if (output.Length >= before)
                 return 0;
             File.WriteAllBytes(outFile, output);
@@ -119,9 +118,6 @@ namespace PDFCompress
             using (PdfDocument document = PdfReader.Open(inFile, PdfDocumentOpenMode.Modify))
             {
                 result.DataBefore = Measure(document);
-                result.DataBefore.Size = new FileInfo(inFile).Length;
-                result.DataBefore.OtherDataBytes = Math.Max(0, result.DataBefore.Size - result.DataBefore.ContentBytes - result.DataBefore.ImagesBytes
-                                                                - result.DataBefore.FontsBytes - result.DataBefore.MetadataBytes);
 
                 int zipped = 0;
                 foreach (PdfDictionary dictionary in document.Internals.GetAllObjects().OfType<PdfDictionary>())

@@ -1,5 +1,6 @@
 // Stand-in for the maker's PDF compression engine (PDFCompress), which can't be had: the figures
 // and steps of one compression.
+using System;
 using System.Collections.Generic;
 
 namespace PDFCompress
@@ -25,7 +26,9 @@ namespace PDFCompress
         public long ImagesBytes { get; set; }
         public long FontsBytes { get; set; }
         public long MetadataBytes { get; set; }
-        public long OtherDataBytes { get; set; }
+
+        /// <summary>What the streams above leave of Size: objects, XREF table.</summary>
+        public long OtherDataBytes => Math.Max(0, Size - ContentBytes - ImagesBytes - FontsBytes - MetadataBytes);
 
         public double ContentPerc => Share(ContentBytes);
         public double ImagesPerc => Share(ImagesBytes);
