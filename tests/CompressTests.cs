@@ -39,17 +39,20 @@ namespace DropCompress.Tests
         {
             string bitmap = Path.Combine(Temp, "scan.bmp");
             string photo = Path.Combine(Temp, "photo.jpg");
+            string fax = Path.Combine(Temp, "fax.tif");
             using (Bitmap image = new Bitmap(300, 200))
             {
                 using (Graphics graphics = Graphics.FromImage(image))
                     graphics.Clear(Color.White);
                 image.Save(bitmap, ImageFormat.Bmp);
                 image.Save(photo, ImageFormat.Jpeg);
+                image.Save(fax, ImageFormat.Tiff);
             }
             DropZone app = StartApp();
 
-            DropAndWait(app, bitmap, photo);
+            DropAndWait(app, bitmap, photo, fax);
             Assert.True(File.Exists(Path.Combine(Out, "scan.pdf")));
+            Assert.True(File.Exists(Path.Combine(Out, "fax.pdf")));
             Assert.Equal(File.ReadAllBytes(photo), File.ReadAllBytes(Path.Combine(Out, "photo.jpg")));
         }
 
@@ -171,9 +174,9 @@ namespace DropCompress.Tests
         [Fact]
         public void AskForProfileCompressesWithTheChosenOneOrNothing()
         {
-            File.Copy(Path.Combine(ProfilesFolder, "default.ppc"), Path.Combine(ProfilesFolder, "t-pick.ppc"), true);
             Set("AskForProfile", true);
             DropZone app = StartApp();
+            File.Copy(Path.Combine(ProfilesFolder, "default.ppc"), Path.Combine(ProfilesFolder, "t-pick.ppc"), true);
             string input = MakePdf(Path.Combine(Temp, "a.pdf"));
             int settingsPage = -1;
             string settingsProfile = null;

@@ -1,9 +1,12 @@
 // Stand-in for the maker's PDF compression engine (PDFCompress), which can't be had. It hands the
 // PDF work to PDFsharp: it flate-compresses the streams that a document stores unfiltered, applies
-// the loaded profile (which can remove the document information) and puts a JPEG, PNG or BMP
-// image on a page of its own. Profiles are *.ppc files of "name=value" lines.
+// the loaded profile (which can remove the document information) and puts an image on a page of
+// its own (one that PDFsharp can't read is read by System.Drawing first). Profiles are *.ppc
+// files of "name=value" lines.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using PdfSharp.Drawing;
@@ -144,7 +147,7 @@ namespace PDFCompress
         private byte[] ImageToPdf(string inFile, PdfCompressionResult result)
         {
             using (PdfDocument document = new PdfDocument())
-            using (XImage image = XImage.FromFile(inFile))
+            using (XImage image = ReadImage(inFile))
             {
                 PdfPage page = document.AddPage();
                 page.Width = XUnit.FromPoint(image.PointWidth);
@@ -155,6 +158,33 @@ namespace PDFCompress
                 }
                 AddStep(result, "Placed the image on a page");
                 return Save(document, result);
+            }
+        }
+
+        /// <summary>
+        /// PDFsharp reads JPEG, BMP and some PNGs; what it can't read, GDI+ reads (TIFF, GIF, every
+        /// PNG kind, icons and metafiles as far as it can) and hands on as a PNG in memory.
+        /// </summary>
+        private static XImage ReadImage(string inFile)
+        {
+            try
+            {
+                return XImage.FromFile(inFile);
+            }
+            catch (Exception unsupported)
+            {
+                MemoryStream png = new MemoryStream();
+                try
+                {
+                    using (Image image = Image.FromFile(inFile))
+                        image.Save(png, ImageFormat.Png);
+                }
+                catch (Exception)
+                {
+                    throw unsupported;
+                }
+                png.Position = 0;
+                return XImage.FromStream(png);
             }
         }
 
