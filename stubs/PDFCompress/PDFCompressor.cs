@@ -18,8 +18,6 @@ namespace PDFCompress
 {
     public class PDFCompressor
     {
-        private static bool unlocked;
-
         public PDFCompressor()
         {
             ProfilesFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "PDFCompress");
@@ -36,9 +34,9 @@ namespace PDFCompress
         /// <summary>Option of the loaded profile: drop the document's own information.</summary>
         internal bool RemoveDocumentInformation { get; set; }
 
+        /// <summary>The stand-in compresses alike either way; the program logs the licence state.</summary>
         public static void Unlock(bool unlock)
         {
-            unlocked = unlock;
         }
 
         public string[] GetProfiles()
