@@ -9,7 +9,6 @@ mkdir -p ~/.mono/registry/CurrentUser/software/microsoft/windows/currentversion/
 SUDO=; [ "$(id -u)" = 0 ] || SUDO=sudo
 $SUDO mkdir -p /usr/share/PDFCompress
 [ -w /usr/share/PDFCompress ] || $SUDO chmod a+rwx /usr/share/PDFCompress
-case "$LANG" in ""|C|C.*|POSIX) export LANG=en_US.UTF-8 ;; esac
 xvfb=
 if [ -z "$DISPLAY" ]; then
     Xvfb :99 -screen 0 1280x1024x24 &

@@ -74,7 +74,7 @@ namespace DropCompress
 
                 // The first entry is a placeholder for the default profile, localised for German
                 // UI cultures; the remaining entries are profile names without their extension.
-                if (CultureInfo.CurrentUICulture.Name.Substring(0, 2) == "de")
+                if (CultureInfo.CurrentUICulture.Name.StartsWith("de"))
                     ret.Add("<Standard>");
                 else
                     ret.Add("<default>");

@@ -45,7 +45,7 @@ namespace DropCompress
                 var dval = value;
                 if ((dval == "<default>") || (dval == "<Standard>"))
                 {
-                    if (CultureInfo.CurrentUICulture.Name.Substring(0, 2) == "de")
+                    if (CultureInfo.CurrentUICulture.Name.StartsWith("de"))
                     {
                         dval = "<Standard>";
                     }
@@ -216,6 +216,7 @@ namespace DropCompress
             //
             // remember setting
             //
+            shouldStop = true;
             JobsDisp.Stop();
             WindowsPosition.SavePosition(Resources.RegistryKey + Resources.AppName, "", this);
         }
@@ -476,7 +477,8 @@ namespace DropCompress
                                                     {
                                                         foreach (var file3 in files3a)
                                                         {
-                                                            if (!string.IsNullOrWhiteSpace(file3))
+                                                            var ext3 = Path.GetExtension(file3).TrimStart('.').ToLower();
+                                                            if (!string.IsNullOrWhiteSpace(file3) && _allowedExts.Contains(ext3) && ext3 != "pfl")
                                                             {
                                                                 //
                                                                 // now hand it to the jobs control
@@ -575,11 +577,12 @@ namespace DropCompress
 
         private void infoToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            bool drop2Visible = Visible;
             Visible = false;
             Info info = new Info();
             SetLocation(info);
             info.ShowDialog();
-            Visible = true;
+            Visible = drop2Visible;
         }
 
         private void configProfileToolStripMenuItem_Click(object sender, EventArgs e)
@@ -609,10 +612,10 @@ namespace DropCompress
                     MonitoredFolder = key.GetValue("MonitoredFolder", "").ToString();
                     ParseSubfolders = key.GetValue("ParseSubfolders", "false").ToString().ToLower() == "true";
                     DelaySeconds = ToInt(key.GetValue("DelaySeconds", "0").ToString(), 0);
-                    DefaultProfile = key.GetValue("DefaultProfile", "default").ToString();
-                    DefaultProfile = string.IsNullOrWhiteSpace(DefaultProfile) ? "default" : DefaultProfile;
-                    MonitoredFolderProfile = key.GetValue("MonitoredFolderProfile", "default").ToString();
-                    MonitoredFolderProfile = string.IsNullOrWhiteSpace(MonitoredFolderProfile) ? "default" : MonitoredFolderProfile;
+                    DefaultProfile = key.GetValue("DefaultProfile", "").ToString();
+                    DefaultProfile = string.IsNullOrWhiteSpace(DefaultProfile) ? Common.GetDefaultProfile() : DefaultProfile;
+                    MonitoredFolderProfile = key.GetValue("MonitoredFolderProfile", "").ToString();
+                    MonitoredFolderProfile = string.IsNullOrWhiteSpace(MonitoredFolderProfile) ? Common.GetDefaultProfile() : MonitoredFolderProfile;
                     ProfilesFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Resources.BaseComponent);
                     DisableLog = key.GetValue("DisableLog", "true").ToString().ToLower() == "true";
                     LogType = ToInt(key.GetValue("LogType", "0").ToString(), 0);
@@ -631,7 +634,7 @@ namespace DropCompress
                     if (IsMonitoring)
                     {
                         shouldStop = true;
-                        Thread.Sleep(1000);
+                        MonitoringFolderThread.Join();
                     }
                     shouldStop = false;
 
@@ -707,6 +710,8 @@ namespace DropCompress
             }
             if (isMonitoredFolder)
             {
+                // A worker that was told to stop a moment ago ends first, so that only one watches.
+                MonitoringFolderThread?.Join();
                 shouldStop = false;
 
                 MonitoringFolderThread = new Thread(MonitoringFolder);
@@ -760,6 +765,7 @@ namespace DropCompress
             {
                 rkApp?.DeleteValue(Resources.AppName, false);
             }
+            rkApp?.Close();
         }
 
         private void configurationToolStripMenuItem_Click(object sender, EventArgs e)

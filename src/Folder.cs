@@ -19,8 +19,8 @@ namespace DropCompress
         }
 
         /// <summary>
-        /// Holds the time each path was added, keyed by the exact path string, while queue entries
-        /// compare case-insensitively. Both collections are guarded by the lock on queue.
+        /// Holds the time each queued path was added, keyed by the exact path string, while queue
+        /// entries compare case-insensitively. Both collections are guarded by the lock on queue.
         /// </summary>
         Dictionary<string, DateTime> filesDelay = new Dictionary<string, DateTime>();
         public bool QueueHasFile()
@@ -55,9 +55,9 @@ namespace DropCompress
                 // so its delay still runs from the first add.
                 if (!queue.Contains(file))
                 {
-                    filesDelay[filePath] = DateTime.Now;
                     if (Path.GetExtension(filePath).ToLower() == ".pdf")
                     {
+                        filesDelay[filePath] = DateTime.Now;
                         queue.Add(file);
                         return true;
                     }

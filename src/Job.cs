@@ -191,6 +191,11 @@ namespace DropCompress
         private string Guid { get; set; }
 
         /// <summary>
+        /// The output file once it is copied to the output folder
+        /// </summary>
+        private string OutFile { get; set; }
+
+        /// <summary>
         /// Профиль сжатия
         /// </summary>
         internal string? Profile { get; set; }
@@ -323,7 +328,7 @@ namespace DropCompress
             // missing path or missing rights.
             try
             {
-                using (FileStream stream = File.OpenWrite(filePath))
+                using (FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.Write))
                 {
                     stream.Close();
                     stream.Dispose();
@@ -391,7 +396,8 @@ namespace DropCompress
                 {
                     try
                     {
-                        File.Copy(fileIn, fileInWork);
+                        // Overwrites what a failed earlier copy left behind.
+                        File.Copy(fileIn, fileInWork, true);
                         AddRecordToLog(2, "EVENT", Resources.eventCopied, InFile, JobName, Profile, "Ok", "", folderWork);
                         // Reset after each completed stage.
                         CountAttempts = 0;
@@ -488,8 +494,10 @@ namespace DropCompress
                 try
                 {
                     // Action 0 picks a free numbered name. Any other value overwrites an existing
-                    // file of the same name.
-                    outFile = CopyFile(fileOut, outFile, GeneralSettings.Action==0);
+                    // file of the same name. A retry after a failed mail reuses the copy made then.
+                    if (string.IsNullOrEmpty(OutFile))
+                        OutFile = CopyFile(fileOut, outFile, GeneralSettings.Action==0);
+                    outFile = OutFile;
 
                     // Отправка файла электронной почтой
                     if (GeneralSettings.SendByEmail && !string.IsNullOrWhiteSpace(outFile))
@@ -519,7 +527,7 @@ namespace DropCompress
                 }
                 catch (Exception exe)
                 {
-                   // Status stays compressed, so the next call repeats the copy and the mail.
+                   // Status stays compressed, so the next call repeats the mail.
                    Error = exe.Message;
                     return;
                 }

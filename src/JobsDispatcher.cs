@@ -121,7 +121,7 @@ namespace DropCompress
                     break;
                 case "0":
                     var langName = System.Globalization.CultureInfo.CurrentUICulture.Name;
-                    if (langName.Substring(0, 2) == "de")
+                    if (langName.StartsWith("de"))
                         ci = new CultureInfo("de-DE");
                     else
                         ci = new CultureInfo("en-US");
@@ -481,7 +481,7 @@ namespace DropCompress
                     break;
                 case "0":
                     var langName = System.Globalization.CultureInfo.CurrentUICulture.Name;
-                    if (langName.Substring(0, 2) == "de")
+                    if (langName.StartsWith("de"))
                         SetLanguage("de-DE");
                     else
                         SetLanguage("en-US");

@@ -60,6 +60,7 @@ namespace DropCompress
             {
                 RegistryKey runkey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
                 string ProgramPath = runkey.GetValue(Properties.Resources.AppName, "").ToString();
+                runkey.Close();
                 // The box is checked only when the Run entry points to a file that still exists; a
                 // stale path shows it unchecked.
                 chkAutoStartApp.Checked = File.Exists(ProgramPath);
@@ -169,13 +170,15 @@ namespace DropCompress
 
             #region profiles
 
-            // A failed profile save is ignored; the registry settings below are still written.
+            // A failed profile save is shown and keeps the dialog open with its edits.
             try
             {
                 profilesControl1.SaveProfile(profilesControl1.CurrentProfile);
             }
-            catch
+            catch (Exception exe)
             {
+                MessageBoxEx.Show(this, exe.Message, Properties.Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
             #endregion
 
@@ -208,12 +211,14 @@ namespace DropCompress
                 RegistryKey runkey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
                 // Load treats the box as checked only if this path exists.
                 runkey.SetValue(Properties.Resources.AppName, Assembly.GetEntryAssembly().Location);
+                runkey.Close();
             }
             else
             {
                 RegistryKey runkey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
                 // Passing false makes a missing value a no-op instead of an exception.
                 runkey.DeleteValue(Properties.Resources.AppName, false);
+                runkey.Close();
             }
             // Clamps -1, meaning no selection, to 0.
             GeneralSettings.Action = cmbActionIfExist.SelectedIndex >= 0 ? cmbActionIfExist.SelectedIndex : 0;

@@ -112,7 +112,32 @@ namespace DropCompress.Tests
         }
 
         [Fact]
-        public void ExitWhileWatchingEndsEveryThread()
+        public void SettingsClosedWithoutOkKeepTheDefaultProfileForWatchedFiles()
+        {
+            string aside = Path.Combine(Temp, "profiles");
+            string smallest = Path.Combine(ProfilesFolder, "SmallestPDF - JPEG2000 & JBIG.ppc");
+            Directory.CreateDirectory(aside);
+            foreach (string profile in Directory.GetFiles(ProfilesFolder, "*.ppc"))
+                File.Move(profile, Path.Combine(aside, Path.GetFileName(profile)));
+            File.WriteAllText(smallest, "RemoveDocumentInformation=False");
+            try
+            {
+                DropZone app = StartApp();
+                OnModal(() => Click(app, "configurationToolStripMenuItem_Click"), settings => settings.Close());
+                Thread.Sleep(1500);
+                Put("kept.pdf");
+                Assert.True(Pump(() => File.Exists(Output("kept.pdf"))), Log());
+            }
+            finally
+            {
+                File.Delete(smallest);
+                foreach (string profile in Directory.GetFiles(aside))
+                    File.Copy(profile, Path.Combine(ProfilesFolder, Path.GetFileName(profile)), true);
+            }
+        }
+
+        [Fact]
+        public void ExitOrCloseWhileWatchingEndsEveryThread()
         {
             Thread watcher = null;
             Thread main = new Thread(() =>
@@ -125,6 +150,13 @@ namespace DropCompress.Tests
             main.Start();
             Assert.True(main.Join(30000));
 
+            Assert.True(watcher.Join(5000));
+
+            // Closed by the close key or at shutdown instead of Exit
+            DropZone closed = StartApp();
+            Thread.Sleep(1500);
+            watcher = (Thread)Read(closed, "MonitoringFolderThread");
+            closed.Close();
             Assert.True(watcher.Join(5000));
         }
 
