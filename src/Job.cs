@@ -445,19 +445,19 @@ namespace DropCompress
                     // A positive fl is a success. A zero fl counts as a success only when neither
                     // the compressor nor the result reports an error. A negative fl always stops
                     // the job.
-                    if (fl > 0 || (fl == 0 && !IsCompressionNeeded(ref compressRez)))
+                    if (fl > 0 || (fl == 0 && !IsCompressionNeeded(compressRez)))
                     {
                         // Лицензия истекла
                         if (!Unlock)
                             AddRecordToLog(1, "ERROR", Resources.LicenseIsInvalid, InFile, JobName, Profile, Resources.LicenseIsInvalid, "", "");
 
-                        AddRecordToLog(2, "EVENT", CompressionResultsLine(ref fl, ref compressRez, rt), InFile, JobName, Profile, "Ok", "", fileIn);
+                        AddRecordToLog(2, "EVENT", CompressionResultsLine(fl, compressRez, rt), InFile, JobName, Profile, "Ok", "", fileIn);
 
                         Status = JobStatus.compressed;
                         CountAttempts = 0;
                         // Nothing to compress, so the unchanged working copy becomes the output
                         // instead of fileOut.
-                        if (fl == 0 && !IsCompressionNeeded(ref compressRez))
+                        if (fl == 0 && !IsCompressionNeeded(compressRez))
                             fileOut = fileInWork;
                     }
                     else
@@ -566,7 +566,7 @@ namespace DropCompress
         /// <param name="compressRez"></param>
         /// <param name="elapsedTime"></param>
         /// <returns></returns>
-        private string CompressionResultsLine(ref float fl, ref PdfCompressionResult compressRez, string elapsedTime)
+        private string CompressionResultsLine(float fl, PdfCompressionResult compressRez, string elapsedTime)
         {
             // Stays empty when fl is zero and an error was reported.
             string strout = "";
@@ -587,7 +587,7 @@ namespace DropCompress
             else
             {
                 // Сжатие не требуется - файл в исходном состоянии
-                if (!IsCompressionNeeded(ref compressRez))
+                if (!IsCompressionNeeded(compressRez))
                     strout = Resources.CompressionResults + ": " + Math.Round(fl * 100, 2) + "% (" + Resources.strDocumentDoesNotNeedToBeCompressed + ")";
             }
 
@@ -618,7 +618,7 @@ namespace DropCompress
         /// </summary>
         /// <param name="compressRez"></param>
         /// <returns></returns>
-        private bool IsCompressionNeeded(ref PdfCompressionResult compressRez)
+        private bool IsCompressionNeeded(PdfCompressionResult compressRez)
         {
             // False when neither the compressor nor the result reports an error, true otherwise.
             bool compressionIsNeeded = true;

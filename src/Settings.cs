@@ -28,8 +28,8 @@ namespace DropCompress
             Profile = profile;
             SelectedPage = selectedPage;
 
-            SetArrayToComboBox(Common.GetProfiles(), ref cmbProfiles, true);
-            SetArrayToComboBox(Common.GetProfiles(), ref cmbMonitoredFolderProfile, true);
+            SetArrayToComboBox(Common.GetProfiles(), cmbProfiles, true);
+            SetArrayToComboBox(Common.GetProfiles(), cmbMonitoredFolderProfile, true);
         }
 
         private void Settings_Load(object sender, EventArgs e)
@@ -148,7 +148,7 @@ namespace DropCompress
         /// <summary>
         /// Replaces all items; oldValue is reselected only if it is still among the new items.
         /// </summary>
-        static void SetArrayToComboBox(IEnumerable<string> array, ref ComboBox cb, bool saveValue = true, string oldValue = "")
+        static void SetArrayToComboBox(IEnumerable<string> array, ComboBox cb, bool saveValue = true, string oldValue = "")
         {
             cb.Items.Clear();
             foreach (string item in array)
@@ -379,7 +379,7 @@ namespace DropCompress
             // Profiles may have been added, renamed or removed on the profiles tab, so both lists
             // are rebuilt. A selection that no longer exists falls back to the default profile.
             var oldText = cmbProfiles.Text;
-            SetArrayToComboBox(Common.GetProfiles(), ref cmbProfiles);
+            SetArrayToComboBox(Common.GetProfiles(), cmbProfiles);
             try
             {
                 cmbProfiles.Text = cmbProfiles.Items.Contains(oldText) && !string.IsNullOrWhiteSpace(oldText) ? oldText : Common.GetDefaultProfile();
@@ -389,7 +389,7 @@ namespace DropCompress
             }
 
             oldText = cmbMonitoredFolderProfile.Text;
-            SetArrayToComboBox(Common.GetProfiles(), ref cmbMonitoredFolderProfile);
+            SetArrayToComboBox(Common.GetProfiles(), cmbMonitoredFolderProfile);
             try
             {
                 cmbMonitoredFolderProfile.Text = cmbMonitoredFolderProfile.Items.Contains(oldText) && !string.IsNullOrWhiteSpace(oldText) ? oldText : Common.GetDefaultProfile();
