@@ -361,9 +361,9 @@ namespace DropCompress
                 if (!Directory.Exists(folderWork))
                     Directory.CreateDirectory(folderWork);
             }
-            catch (Exception exe)
+            catch (Exception ex)
             {
-                Error = exe.Message;
+                Error = ex.Message;
                 return;
             }
 
@@ -403,9 +403,9 @@ namespace DropCompress
                         CountAttempts = 0;
                         Status = JobStatus.copied;
                     }
-                    catch (Exception exe)
+                    catch (Exception ex)
                     {
-                        Error = exe.Message;
+                        Error = ex.Message;
                         return;
                     }
                 }
@@ -416,13 +416,13 @@ namespace DropCompress
             {
                 try
                 {
-                    string rt = "";
-                    string[] planes = PdfCompressor.GetProfiles();
+                    string elapsedTime = "";
+                    string[] profiles = PdfCompressor.GetProfiles();
 
                     // <default> and <Standard> are accepted without being listed by GetProfiles.
                     // Any other name must be listed, otherwise the job is stopped.
                     if (Profile != "<default>" && Profile != "<Standard>")
-                        if (!planes.Contains(Profile))
+                        if (!profiles.Contains(Profile))
                         {
                             Error = Resources.ProfileNotExist;
                             Status = JobStatus.stopped;
@@ -430,34 +430,34 @@ namespace DropCompress
                         }
 
                     PdfCompressor.LoadProfile(Profile);
-                    float fl = 0;
-                    PdfCompressionResult compressRez = new PdfCompressionResult();
+                    float savedShare = 0;
+                    PdfCompressionResult compressionResult = new PdfCompressionResult();
                     PdfCompressor.Producer = PdfCompressor.Application = Resources.AppName + " - www.welsaria.example";
                     System.Diagnostics.Stopwatch stopwatch = new System.Diagnostics.Stopwatch();
                     stopwatch.Start();
-                    fl = PdfCompressor.Compress(fileInWork, fileOut, compressRez);
+                    savedShare = PdfCompressor.Compress(fileInWork, fileOut, compressionResult);
                     stopwatch.Stop();
                     TimeSpan ts = stopwatch.Elapsed;
                     // Seconds and hundredths. For example, 2.345 s gives "2.34 sec." and 0.05 s
                     // gives "0.05 sec.".
-                    rt = String.Format("{0}.{1:00}", (int)ts.TotalSeconds, ts.Milliseconds / 10) + " sec.";
+                    elapsedTime = String.Format("{0}.{1:00}", (int)ts.TotalSeconds, ts.Milliseconds / 10) + " sec.";
 
-                    // A positive fl is a success. A zero fl counts as a success only when neither
-                    // the compressor nor the result reports an error. A negative fl always stops
-                    // the job.
-                    if (fl > 0 || (fl == 0 && !IsCompressionNeeded(compressRez)))
+                    // A positive savedShare is a success. A zero savedShare counts as a success
+                    // only when neither the compressor nor the result reports an error. A negative
+                    // savedShare always stops the job.
+                    if (savedShare > 0 || (savedShare == 0 && !IsCompressionNeeded(compressionResult)))
                     {
                         // Лицензия истекла
                         if (!Unlock)
                             AddRecordToLog(1, "ERROR", Resources.LicenseIsInvalid, InFile, JobName, Profile, Resources.LicenseIsInvalid, "", "");
 
-                        AddRecordToLog(2, "EVENT", CompressionResultsLine(fl, compressRez, rt), InFile, JobName, Profile, "Ok", "", fileIn);
+                        AddRecordToLog(2, "EVENT", CompressionResultsLine(savedShare, compressionResult, elapsedTime), InFile, JobName, Profile, "Ok", "", fileIn);
 
                         Status = JobStatus.compressed;
                         CountAttempts = 0;
                         // Nothing to compress, so the unchanged working copy becomes the output
                         // instead of fileOut.
-                        if (fl == 0 && !IsCompressionNeeded(compressRez))
+                        if (savedShare == 0 && !IsCompressionNeeded(compressionResult))
                             fileOut = fileInWork;
                     }
                     else
@@ -474,9 +474,9 @@ namespace DropCompress
                         }
                     }
                 }
-                catch (Exception exe)
+                catch (Exception ex)
                 {
-                    Error = exe.Message;
+                    Error = ex.Message;
                     // Status stays copied, so the next call runs compression again.
                     StopAnimation = true;    // При первой же ошибке остановить анимацию
                     return;
@@ -525,10 +525,10 @@ namespace DropCompress
                         AddRecordToLog(2, "EVENT", Resources.eventMailed, InFile, JobName, Profile, "Ok", "", "");
                     }
                 }
-                catch (Exception exe)
+                catch (Exception ex)
                 {
                    // Status stays compressed, so the next call repeats the mail.
-                   Error = exe.Message;
+                   Error = ex.Message;
                     return;
                 }
 
@@ -552,9 +552,9 @@ namespace DropCompress
                     Directory.Delete(Path.GetDirectoryName(fileInWork) ?? string.Empty, true);
                     AddRecordToLog(2, "EVENT", Resources.eventDeleted, fileInWork, JobName, Profile, "Ok", "", "");
                 }
-                catch (Exception exe)
+                catch (Exception ex)
                 {
-                    Error = exe.Message;
+                    Error = ex.Message;
                 }
             }
         }
@@ -562,33 +562,33 @@ namespace DropCompress
         /// <summary>
         /// Формируем строку с результатами сжатия
         /// </summary>
-        /// <param name="fl"></param>
-        /// <param name="compressRez"></param>
+        /// <param name="savedShare"></param>
+        /// <param name="compressionResult"></param>
         /// <param name="elapsedTime"></param>
         /// <returns></returns>
-        private string CompressionResultsLine(float fl, PdfCompressionResult compressRez, string elapsedTime)
+        private string CompressionResultsLine(float savedShare, PdfCompressionResult compressionResult, string elapsedTime)
         {
-            // Stays empty when fl is zero and an error was reported.
+            // Stays empty when savedShare is zero and an error was reported.
             string strout = "";
 
             // Файл сжат
-            if (fl != 0)
+            if (savedShare != 0)
             {
-                // fl is shown as a percentage to two decimals, so 0.4 appears as 40%.
-                strout = Resources.eventCompressed + ". " + Resources.CompressionResults + ": " + Math.Round(fl * 100, 2) + "% (" + compressRez.DataBefore.Size + "->" +
-                                 compressRez.DataAfter.Size + " bytes, " + elapsedTime + ")";
+                // savedShare is shown as a percentage to two decimals, so 0.4 appears as 40%.
+                strout = Resources.eventCompressed + ". " + Resources.CompressionResults + ": " + Math.Round(savedShare * 100, 2) + "% (" + compressionResult.DataBefore.Size + "->" +
+                                 compressionResult.DataAfter.Size + " bytes, " + elapsedTime + ")";
 
                 if (GeneralSettings.ShowSpaceUsage)
-                    strout += ". " + SpaceUsage(compressRez);
+                    strout += ". " + SpaceUsage(compressionResult);
 
                 if (GeneralSettings.ShowDetails)
-                    strout += ". " + GetCompressResults(compressRez);
+                    strout += ". " + GetCompressResults(compressionResult);
             }
             else
             {
                 // Сжатие не требуется - файл в исходном состоянии
-                if (!IsCompressionNeeded(compressRez))
-                    strout = Resources.CompressionResults + ": " + Math.Round(fl * 100, 2) + "% (" + Resources.strDocumentDoesNotNeedToBeCompressed + ")";
+                if (!IsCompressionNeeded(compressionResult))
+                    strout = Resources.CompressionResults + ": " + Math.Round(savedShare * 100, 2) + "% (" + Resources.strDocumentDoesNotNeedToBeCompressed + ")";
             }
 
             return strout;
@@ -597,33 +597,33 @@ namespace DropCompress
         /// <summary>
         /// Before/after percentage and byte pairs for each data category, joined into one line.
         /// </summary>
-        private string SpaceUsage(PdfCompressionResult compressRez)
+        private string SpaceUsage(PdfCompressionResult compressionResult)
         {
-            string strInit = "Content " + Math.Round(compressRez.DataBefore.ContentPerc, 2) + "/" + Math.Round(compressRez.DataAfter.ContentPerc, 2) + "%  (" +
-                          compressRez.DataBefore.ContentBytes + "/" + compressRez.DataAfter.ContentBytes + " bytes). ";
-            string strImg = "Images " + Math.Round(compressRez.DataBefore.ImagesPerc, 2) + "/" + Math.Round(compressRez.DataAfter.ImagesPerc, 2) + "%  (" +
-                         compressRez.DataBefore.ImagesBytes + "/" + compressRez.DataAfter.ImagesBytes + " bytes). ";
-            string strFonts = "Fonts " + Math.Round(compressRez.DataBefore.FontsPerc, 2) + "/" + Math.Round(compressRez.DataAfter.FontsPerc, 2) + "%  (" +
-                           compressRez.DataBefore.FontsBytes + "/" + compressRez.DataAfter.FontsBytes + " bytes). ";
-            string strMeta = "Metadata " + Math.Round(compressRez.DataBefore.MetadataPerc, 2) + "/" + Math.Round(compressRez.DataAfter.MetadataPerc, 2) + "%  (" +
-                          compressRez.DataBefore.MetadataBytes + "/" + compressRez.DataAfter.MetadataBytes + " bytes). ";
-            string strOther = "Other data " + Math.Round(compressRez.DataBefore.OtherDataPerc, 2) + "/" + Math.Round(compressRez.DataAfter.OtherDataPerc, 2) + "%  (" +
-                           compressRez.DataBefore.OtherDataBytes + "/" + compressRez.DataAfter.OtherDataBytes + " bytes) (objects, XREF table)";
+            string strContent = "Content " + Math.Round(compressionResult.DataBefore.ContentPerc, 2) + "/" + Math.Round(compressionResult.DataAfter.ContentPerc, 2) + "%  (" +
+                          compressionResult.DataBefore.ContentBytes + "/" + compressionResult.DataAfter.ContentBytes + " bytes). ";
+            string strImg = "Images " + Math.Round(compressionResult.DataBefore.ImagesPerc, 2) + "/" + Math.Round(compressionResult.DataAfter.ImagesPerc, 2) + "%  (" +
+                         compressionResult.DataBefore.ImagesBytes + "/" + compressionResult.DataAfter.ImagesBytes + " bytes). ";
+            string strFonts = "Fonts " + Math.Round(compressionResult.DataBefore.FontsPerc, 2) + "/" + Math.Round(compressionResult.DataAfter.FontsPerc, 2) + "%  (" +
+                           compressionResult.DataBefore.FontsBytes + "/" + compressionResult.DataAfter.FontsBytes + " bytes). ";
+            string strMeta = "Metadata " + Math.Round(compressionResult.DataBefore.MetadataPerc, 2) + "/" + Math.Round(compressionResult.DataAfter.MetadataPerc, 2) + "%  (" +
+                          compressionResult.DataBefore.MetadataBytes + "/" + compressionResult.DataAfter.MetadataBytes + " bytes). ";
+            string strOther = "Other data " + Math.Round(compressionResult.DataBefore.OtherDataPerc, 2) + "/" + Math.Round(compressionResult.DataAfter.OtherDataPerc, 2) + "%  (" +
+                           compressionResult.DataBefore.OtherDataBytes + "/" + compressionResult.DataAfter.OtherDataBytes + " bytes) (objects, XREF table)";
 
-            return strInit + strImg + strFonts + strMeta + strOther;
+            return strContent + strImg + strFonts + strMeta + strOther;
         }
 
         /// <summary>
         /// Необходимо ли сжатие
         /// </summary>
-        /// <param name="compressRez"></param>
+        /// <param name="compressionResult"></param>
         /// <returns></returns>
-        private bool IsCompressionNeeded(PdfCompressionResult compressRez)
+        private bool IsCompressionNeeded(PdfCompressionResult compressionResult)
         {
             // False when neither the compressor nor the result reports an error, true otherwise.
             bool compressionIsNeeded = true;
 
-            if (!PdfCompressor.Errors.Any() && string.IsNullOrWhiteSpace(compressRez.Error))
+            if (!PdfCompressor.Errors.Any() && string.IsNullOrWhiteSpace(compressionResult.Error))
                 compressionIsNeeded = false;
 
             return compressionIsNeeded;
@@ -633,11 +633,11 @@ namespace DropCompress
         /// Numbers top-level steps 1., 2. and their substeps 1.1, 1.2. Substeps are listed in
         /// parentheses after their parent.
         /// </summary>
-        private string GetCompressResults(PdfCompressionResult compressRez)
+        private string GetCompressResults(PdfCompressionResult compressionResult)
         {
             int stepCounter = 1;
             string allSteps = "";
-            foreach (PdfCompressionStep step in compressRez.Step.Steps)
+            foreach (PdfCompressionStep step in compressionResult.Step.Steps)
             {
                 string stepText = step.Description;
                 if (step.Steps.Any())

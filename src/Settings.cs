@@ -175,9 +175,9 @@ namespace DropCompress
             {
                 profilesControl1.SaveProfile(profilesControl1.CurrentProfile);
             }
-            catch (Exception exe)
+            catch (Exception ex)
             {
-                MessageBoxEx.Show(this, exe.Message, Properties.Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBoxEx.Show(this, ex.Message, Properties.Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             #endregion
