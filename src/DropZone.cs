@@ -36,25 +36,25 @@ namespace DropCompress
                 profilesFolder = value;
             }
         }
-        private string _defaultProfile { get; set; }
+        private string _defaultProfile;
         private string DefaultProfile 
         { 
             get => _defaultProfile;
             set 
             {
-                var dval = value;
-                if ((dval == "<default>") || (dval == "<Standard>"))
+                var profile = value;
+                if ((profile == "<default>") || (profile == "<Standard>"))
                 {
                     if (CultureInfo.CurrentUICulture.Name.StartsWith("de"))
                     {
-                        dval = "<Standard>";
+                        profile = "<Standard>";
                     }
                     else
                     {
-                        dval = "<default>";
+                        profile = "<default>";
                     }
                 }
-                _defaultProfile = dval;
+                _defaultProfile = profile;
             }
         }
         private string MonitoredFolderProfile { get; set; }
@@ -238,9 +238,9 @@ namespace DropCompress
         void MonitoringFolder()
         {
             IsMonitoring = true;
-            int ThreadCount = 1;
-            Thread[] monitoringThreads = new Thread[ThreadCount];
-            for (int i=0; i<ThreadCount; i++)
+            int threadCount = 1;
+            Thread[] monitoringThreads = new Thread[threadCount];
+            for (int i=0; i<threadCount; i++)
             {
                 monitoringThreads[i] = new Thread(ProcessEventFunction);
                 monitoringThreads[i].Start();
@@ -250,7 +250,7 @@ namespace DropCompress
             for (; ; )
             {
                 bool isEnded = true;
-                for (int i = 0; i < ThreadCount; i++)
+                for (int i = 0; i < threadCount; i++)
                 {
                     if (monitoringThreads[i].IsAlive)
                     {
@@ -280,55 +280,52 @@ namespace DropCompress
                     catch { }
                 }
 
-                int pdelaySeconds = DelaySeconds;
-                FolderMonitorType fmt = FolderMonitorType.CreatedChanged;
-                int pblockSize = 1000;
-                string pfilter = "*.pdf,*.pfl,*.jpg,*.jpeg,*.png,*.bmp,*.tif,*.tiff,*.jp2,*.jpg2,*.jbig2,*.jb2,*.ico,*.pcx,*.gif,*.wmf,*.emf";
+                int delaySeconds = DelaySeconds;
 
-                Folder fldman = new Folder();
-                fldman.ProcessingDelay = pdelaySeconds;
-                fldman.QueueClear();
-                ParallelProcessing pp = new ParallelProcessing() 
+                Folder delayedFiles = new Folder();
+                delayedFiles.ProcessingDelay = delaySeconds;
+                delayedFiles.QueueClear();
+                ParallelProcessing parallelProcessing = new ParallelProcessing() 
                     { 
                         MaxThreads = 1, 
                         MonitoredFolders = new FolderMonitor[] 
                         { 
                             new FolderMonitor() 
                             { 
-                                MonitorType = fmt, 
-                                BlockSize = pblockSize, 
+                                MonitorType = FolderMonitorType.CreatedChanged, 
+                                BlockSize = 1000, 
                                 RootFolder = MonitoredFolder,
                                 Subfolders = ParseSubfolders, 
-                                Filter = pfilter
+                                Filter = "*.pdf,*.pfl,*.jpg,*.jpeg,*.png,*.bmp,*.tif,*.tiff,*.jp2,*.jpg2,*.jbig2,*.jb2,*.ico,*.pcx,*.gif,*.wmf,*.emf"
                             } 
                         } 
                     };
 
-                pp.ProcessingFunction = delegate (FolderMonitor monitoredFolder, string file)
+                parallelProcessing.ProcessingFunction = delegate (FolderMonitor monitoredFolder, string file)
                 {
-                    if (pdelaySeconds == 0)
+                    if (delaySeconds == 0)
                     {
                         JobsDisp.CreateJobs(1, file, MonitoredFolderProfile, false, false, true);
                     }
                     else
                     {
-                        fldman.QueueAddFile(file);
+                        delayedFiles.QueueAddFile(file);
                     }
-                }; // pp.ProcessingFunction
+                }; // parallelProcessing.ProcessingFunction
 
-                pp.Start();
+                parallelProcessing.Start();
 
                 for (; ; )
                 {
                     if (shouldStop)
                     {
-                        pp.Stop(500);
+                        parallelProcessing.Stop(500);
                         break;
                     }
 
-                    if (fldman.QueueHasFile())
+                    if (delayedFiles.QueueHasFile())
                     {
-                        JobsDisp.CreateJobs(1, fldman.QueueGetFile(false).FilePath, MonitoredFolderProfile, false, false, true);
+                        JobsDisp.CreateJobs(1, delayedFiles.QueueGetFile(false).FilePath, MonitoredFolderProfile, false, false, true);
                     }
 
                     System.Threading.Thread.Sleep(500);
@@ -404,7 +401,7 @@ namespace DropCompress
                     bool askForProfile = false;
                     string profile = "SmallestPDF - JPEG2000 & JBIG";
                     bool usingProfiles = false;
-                    bool isSearchPDFs = false;
+                    bool useDefaultSettings = false;
                     using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Resources.RegistryKey + Resources.AppName))
                     {
                         if (key != null)
@@ -416,15 +413,15 @@ namespace DropCompress
                     }
                     if (askForProfile)
                     {
-                        SelectProfile sprof = new SelectProfile();
+                        SelectProfile selectProfile = new SelectProfile();
                         this.Visible = false;
-                        sprof.DefaultProfile = DefaultProfile;
-                        sprof.ShowDialog();
+                        selectProfile.DefaultProfile = DefaultProfile;
+                        selectProfile.ShowDialog();
                         this.Visible = true;
-                        if (sprof.IsSelectedProfile)
+                        if (selectProfile.IsSelectedProfile)
                         {
                             usingProfiles = true;
-                            profile = sprof.SelectedProfile;
+                            profile = selectProfile.SelectedProfile;
                         }
                         else
                         {
@@ -441,7 +438,7 @@ namespace DropCompress
                         {
                             if (_allowedExts.Contains(Path.GetExtension(fileName).ToLower().TrimStart('.')) && Path.GetExtension(fileName).ToLower() != ".pfl")
                             {
-                                JobsDisp.CreateJobs(0, fileName, profile, usingProfiles, isSearchPDFs, false);
+                                JobsDisp.CreateJobs(0, fileName, profile, usingProfiles, useDefaultSettings, false);
                             }
                             else if (Path.GetExtension(fileName).ToLower() == ".pfl")
                             {
@@ -449,41 +446,41 @@ namespace DropCompress
                                 {
                                     try
                                     {
-                                        IEnumerable<string> files2 = File.ReadLines(fileName);
-                                        foreach (var file2 in files2)
+                                        IEnumerable<string> listedFiles = File.ReadLines(fileName);
+                                        foreach (var listedFile in listedFiles)
                                         {
-                                            if (!string.IsNullOrWhiteSpace(file2))
+                                            if (!string.IsNullOrWhiteSpace(listedFile))
                                             {
-                                                var ext = Path.GetExtension(file2).TrimStart('.').ToLower();
+                                                var ext = Path.GetExtension(listedFile).TrimStart('.').ToLower();
                                                 if (_allowedExts.Contains(ext) && ext != "pfl")
                                                 {
                                                     //
                                                     // now hand it to the jobs control
                                                     //
-                                                    JobsDisp.CreateJobs(0, file2.Trim(), profile, usingProfiles, isSearchPDFs, false);
+                                                    JobsDisp.CreateJobs(0, listedFile.Trim(), profile, usingProfiles, useDefaultSettings, false);
                                                 }
                                                 else if (ext == "")
                                                 {
-                                                    var files3a = (string[])(null);
+                                                    string[] folderFiles = null;
                                                     try
                                                     {
-                                                        files3a = Directory.GetFiles(file2, "*.*", SearchOption.AllDirectories);
+                                                        folderFiles = Directory.GetFiles(listedFile, "*.*", SearchOption.AllDirectories);
                                                     }
                                                     catch
                                                     {
                                                     }
 
-                                                    if (files3a != null)
+                                                    if (folderFiles != null)
                                                     {
-                                                        foreach (var file3 in files3a)
+                                                        foreach (var folderFile in folderFiles)
                                                         {
-                                                            var ext3 = Path.GetExtension(file3).TrimStart('.').ToLower();
-                                                            if (!string.IsNullOrWhiteSpace(file3) && _allowedExts.Contains(ext3) && ext3 != "pfl")
+                                                            var folderFileExt = Path.GetExtension(folderFile).TrimStart('.').ToLower();
+                                                            if (!string.IsNullOrWhiteSpace(folderFile) && _allowedExts.Contains(folderFileExt) && folderFileExt != "pfl")
                                                             {
                                                                 //
                                                                 // now hand it to the jobs control
                                                                 //
-                                                                JobsDisp.CreateJobs(0, file3.Trim(), profile, usingProfiles, isSearchPDFs, false);
+                                                                JobsDisp.CreateJobs(0, folderFile.Trim(), profile, usingProfiles, useDefaultSettings, false);
                                                             }
                                                         }
                                                     }
@@ -577,21 +574,21 @@ namespace DropCompress
 
         private void infoToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            bool drop2Visible = Visible;
+            bool dropZoneWasVisible = Visible;
             Visible = false;
             Info info = new Info();
             SetLocation(info);
             info.ShowDialog();
-            Visible = drop2Visible;
+            Visible = dropZoneWasVisible;
         }
 
         private void configProfileToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Settings settings = new Settings("", 0);
-            bool drop2Visible = this.Visible;
+            bool dropZoneWasVisible = this.Visible;
             this.Visible = false;
             settings.ShowDialog();
-            if (drop2Visible)
+            if (dropZoneWasVisible)
             {
                 this.Visible = true;
             }
@@ -684,7 +681,7 @@ namespace DropCompress
                 if (rkApp != null)
                 {
                     var startPath = rkApp.GetValue(Resources.AppName, "").ToString();
-                    autoStartToolStripMenuItem.Checked = File.Exists(startPath) ? true : false;
+                    autoStartToolStripMenuItem.Checked = File.Exists(startPath);
                 }
             }
             monitorTheFolderToolStripMenuItem.Enabled = !string.IsNullOrWhiteSpace(MonitoredFolder);
@@ -771,10 +768,10 @@ namespace DropCompress
         private void configurationToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Settings settings = new Settings("", 1);
-            bool drop2Visible = this.Visible;
+            bool dropZoneWasVisible = this.Visible;
             this.Visible = false;
             settings.ShowDialog();
-            if (drop2Visible)
+            if (dropZoneWasVisible)
             {
                 this.Visible = true;
             }
@@ -863,18 +860,18 @@ namespace DropCompress
                     files = e.Data.GetData(DataFormats.FileDrop) as string[];
                     if (files != null && files.Length > 0)
                     {
-                        List<string> files2 = new List<string>();
+                        List<string> acceptedFiles = new List<string>();
                         foreach (var file in files)
                         {
                             var ext = Path.GetExtension(file).ToLower().TrimStart('.');
                             if (_allowedExts.Contains(ext))
-                                files2.Add(file);
+                                acceptedFiles.Add(file);
                         }
 
                         var timer = new System.Windows.Forms.Timer()
                         {
                             Interval = 100,
-                            Tag = files2.ToArray()
+                            Tag = acceptedFiles.ToArray()
                         };
                         timer.Tick += aBitLater_Tick;
                         timer.Start();
@@ -977,7 +974,7 @@ namespace DropCompress
         {
         }
 
-        private void toolTip1_Popup(object sender, PopupEventArgs e)
+        private void toolTipDropZone_Popup(object sender, PopupEventArgs e)
         {
         }
 
@@ -1013,29 +1010,29 @@ namespace DropCompress
 
         private void OpenOutputFolder()
         {
-            var OutputFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Resources.BaseComponent, Resources.AppName, "Output");
+            var outputFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Resources.BaseComponent, Resources.AppName, "Output");
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Resources.RegistryKey + Resources.AppName))
             {
                 if (key != null)
                 {
-                    OutputFolder = key.GetValue("OutputFolder", OutputFolder).ToString();
+                    outputFolder = key.GetValue("OutputFolder", outputFolder).ToString();
                 }
             }
-            if (!Directory.Exists(OutputFolder) && !string.IsNullOrWhiteSpace(OutputFolder))
+            if (!Directory.Exists(outputFolder) && !string.IsNullOrWhiteSpace(outputFolder))
             {
                 try
                 {
-                    Directory.CreateDirectory(OutputFolder);
+                    Directory.CreateDirectory(outputFolder);
                 }
                 catch
                 {
                 }
             }
-            if (Directory.Exists(OutputFolder))
+            if (Directory.Exists(outputFolder))
             {
                 try
                 {
-                    System.Diagnostics.Process.Start(OutputFolder);
+                    System.Diagnostics.Process.Start(outputFolder);
                     return;
                 }
                 catch
@@ -1251,7 +1248,7 @@ namespace DropCompress
             // toolTipDropZone
             // 
             this.toolTipDropZone.ShowAlways = true;
-            this.toolTipDropZone.Popup += new System.Windows.Forms.PopupEventHandler(this.toolTip1_Popup);
+            this.toolTipDropZone.Popup += new System.Windows.Forms.PopupEventHandler(this.toolTipDropZone_Popup);
             // 
             // DropZone
             // 
