@@ -57,8 +57,8 @@ namespace DropCompress
             string basepath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Resources.BaseComponent);
             if (File.Exists(Path.Combine(basepath,"SmallestPDF - JPEG2000 & JBIG.ppc")))
                 return "SmallestPDF - JPEG2000 & JBIG";
-            var x = Directory.GetFiles(basepath, "*.ppc");
-            if (x != null && x.Any() == false)
+            var profileFiles = Directory.GetFiles(basepath, "*.ppc");
+            if (profileFiles != null && profileFiles.Any() == false)
                 PDFCompressor.CreateDefaultProfile(basepath);
             return "default";
         }

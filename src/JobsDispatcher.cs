@@ -243,13 +243,13 @@ namespace DropCompress
             // and the exception is swallowed, so the first job for that file is kept.
             lock (jobs)
             {
-                foreach (var jin in jobsList)
+                foreach (var newJob in jobsList)
                 {
                     try
                     {
-                        if (File.Exists(jin.InFile))
+                        if (File.Exists(newJob.InFile))
                         {
-                            jobs.Add(jin.InFile, jin);
+                            jobs.Add(newJob.InFile, newJob);
                         }
                     }
                     catch

@@ -43,11 +43,11 @@ namespace DropCompress
 
         private void CmbSelectedProfile_SelectedIndexChanged(object sender, System.EventArgs e)
         {            
-            var settingsClass = new PDFCompressor()
+            var compressor = new PDFCompressor()
             {
                 ProfilesFolder = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData), Resources.BaseComponent)
             };
-            settingsClass.LoadProfile(cmbSelectedProfile.Text);
+            compressor.LoadProfile(cmbSelectedProfile.Text);
         }
 
         private void SelectProfile_Load(object sender, System.EventArgs e)
@@ -109,8 +109,8 @@ namespace DropCompress
             var selectedProfile = cmbSelectedProfile.Text;
             if (!string.IsNullOrWhiteSpace(selectedProfile))
             {
-                var frm = new Settings(selectedProfile, 0);
-                frm.ShowDialog();
+                var settings = new Settings(selectedProfile, 0);
+                settings.ShowDialog();
                 cmbSelectedProfile.SelectedIndexChanged -= CmbSelectedProfile_SelectedIndexChanged;
                 //update list of profiles
                 UpdateListProfiles(ProfilesFolder);

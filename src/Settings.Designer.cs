@@ -475,7 +475,7 @@ namespace DropCompress
             resources.GetString("cmbActionIfExist.Items1")});
             this.cmbActionIfExist.Name = "cmbActionIfExist";
             this.toolTip1.SetToolTip(this.cmbActionIfExist, resources.GetString("cmbActionIfExist.ToolTip"));
-            this.cmbActionIfExist.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+            this.cmbActionIfExist.SelectedIndexChanged += new System.EventHandler(this.cmbActionIfExist_SelectedIndexChanged);
             // 
             // label11
             // 

@@ -59,11 +59,11 @@ namespace DropCompress
             using (RegistryKey reg = Registry.CurrentUser.CreateSubKey(Properties.Resources.RegistryKey + Properties.Resources.AppName))
             {
                 RegistryKey runkey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
-                string ProgramPath = runkey.GetValue(Properties.Resources.AppName, "").ToString();
+                string programPath = runkey.GetValue(Properties.Resources.AppName, "").ToString();
                 runkey.Close();
                 // The box is checked only when the Run entry points to a file that still exists; a
                 // stale path shows it unchecked.
-                chkAutoStartApp.Checked = File.Exists(ProgramPath);
+                chkAutoStartApp.Checked = File.Exists(programPath);
 
                 // Booleans are written with SetValue(bool), which stores the string "True" or
                 // "False", so the comparison lowercases first.
@@ -237,15 +237,14 @@ namespace DropCompress
             string fileName = Path.Combine(txtLogFolder.Text, txtLogName.Text + ".txt");
             if (File.Exists(fileName))
             {
-                         try
-                            {
-                // Empties the file in place rather than deleting it; write errors are ignored.
-                File.WriteAllText(fileName, string.Empty);
+                try
+                {
+                    // Empties the file in place rather than deleting it; write errors are ignored.
+                    File.WriteAllText(fileName, string.Empty);
                 }
                 catch
                 {
                 }
-
             }
         }
 
@@ -404,7 +403,7 @@ namespace DropCompress
         {
         }
 
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void cmbActionIfExist_SelectedIndexChanged(object sender, EventArgs e)
         {
 
         }
