@@ -14,7 +14,7 @@ namespace DropCompress
         /// <param name="error">Информационное или сообщение об ошибке</param>
         public void AddRecord(string pathLog, string error)
         {
-            bool b = true;
+            bool folderReady = true;
 
             if (!string.IsNullOrWhiteSpace(pathLog))
             {
@@ -29,11 +29,11 @@ namespace DropCompress
                     }
                     catch
                     {
-                        b = false;
+                        folderReady = false;
                     }
                 }
 
-                if (b)
+                if (folderReady)
                 {
                     if (File.Exists(pathLog))
                     {
